@@ -164,6 +164,20 @@ namespace GUI
 			return Convert.ToSingle(h) / Convert.ToSingle(Width);
 		}
 
+		/// <summary>
+		/// Stop i's marker in the bottom half: apex at the band's lower edge, base along the
+		/// bottom, as wide on each side as Near's hit tolerance.
+		/// </summary>
+		private Point[] Triangle(int i)
+		{
+			int half = Height / 2;
+			return new Point[] {
+				new Point(H(i), half),
+				new Point(H(i) - half, Height),
+				new Point(H(i) + half, Height)
+			};
+		}
+
 		private void PaintTriangle(Graphics g, int i)
 		{
 			g.FillPolygon(NthBrush(i), Triangle(i));

@@ -67,6 +67,27 @@ namespace GUI
 			return val;
 		}
 
+		/// <summary>
+		/// Counts each value in one of count equal slices from Low() to High(); the highest value
+		/// goes in the last slice, and values that are all equal go in the first.
+		/// </summary>
+		private void MakeBins(int count)
+		{
+			if (values == null || count == 0)
+			{
+				bins = null;
+				return;
+			}
+			bins = new int[count];
+			double low = Low();
+			double width = (High() - low) / count;
+			foreach(double v in values)
+			{
+				int i = width == 0 ? 0 : (int)((v - low) / width);
+				bins[System.Math.Min(i, count - 1)]++;
+			}
+		}
+
 
 		private System.ComponentModel.Container components = null;
 		private double[] values = null;

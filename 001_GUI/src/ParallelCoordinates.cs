@@ -154,7 +154,7 @@ namespace GUI {
             for(int i = 0; i < doc.Traces.Length; i++) {
                 Trace trace = doc.Traces[i];
                 if(trace.Name.ToUpper().IndexOf(s.ToUpper()) >= 0)
-                    selection.Select(i, Selection.Mode.Add);
+                    selection.Select(i, Selection.Mode.Extend);
             }
             SelectionChanged();
             Refresh();

@@ -7,8 +7,9 @@ namespace Representation
     [TestFixture] public class AxisTester
     {
         /// <summary>
-        /// fred and derf share a name and 0..1 range and differ only in orientation, so Pixel3 and
-        /// Value3 show the flip: 0.8 maps to 20 on derf.
+        /// fred and derf share a name and 0..1 range and differ only in orientation, so Pixel2,
+        /// Pixel3, Value2 and Value3 show the flip: right side up, fred has its high end at pixel 0
+        /// and puts 0.2 at 80; upside down, derf puts 0.8 there.
         /// </summary>
         private Axis fred = Make("fred",    0, 1, 0, 100, true);
         private Axis derf = Make("fred",    0, 1, 0, 100, false);
@@ -46,12 +47,12 @@ namespace Representation
 
         [Test] public void Pixel2()
         {
-            Assert.AreEqual(20, fred.Pixel(0.2));
+            Assert.AreEqual(80, fred.Pixel(0.2));
         }
 
         [Test] public void Pixel3()
         {
-            Assert.AreEqual(20, derf.Pixel(0.8));
+            Assert.AreEqual(80, derf.Pixel(0.8));
         }
 
         [Test] public void Value1()
@@ -63,12 +64,12 @@ namespace Representation
 
         [Test] public void Value2()
         {
-           Assert.AreEqual(0.2, fred.Value(20), 0.01);
+           Assert.AreEqual(0.8, fred.Value(20), 0.01);
         }
 
         [Test] public void Value3()
         {
-            Assert.AreEqual(0.8, derf.Value(20), 0.01);
+            Assert.AreEqual(0.2, derf.Value(20), 0.01);
         }
 
         [Test] public void Value4()

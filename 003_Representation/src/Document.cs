@@ -159,9 +159,9 @@ namespace Representation
         		{
         			double val = TraceValue(traces[i], ia);
         			// A trace is added once per axis it passes inside the rectangle; Selection
-        			// with add mode receives repeats.
+        			// with Extend mode receives repeats.
         			if (val >= high && val <= low)
-                        sel.Select(i, Selection.Mode.add);
+                        sel.Select(i, Selection.Mode.Extend);
         		}
                 
         	}

@@ -59,20 +59,21 @@ namespace Representation
 
         [Test] public void TraceAt1()
         {
-            // At x 25 the traces run at y 0 or 100 (c crosses from 100 down to 0), none within 2
+            // At x 25 the traces run at y 0 or 100 (c crosses from 0 down to 100), none within 2
             // pixels of 25.
             Assert.AreEqual(-1, doc.TraceAt(new Point(25,25)));
         }
 
         [Test] public void TraceAt2()
         {
-            // At x 37 the pointer is on axis B, where trace a sits at the top, pixel 0.
-            Assert.AreEqual(0, doc.TraceAt(new Point(37, 0)));
+            // At x 37 the pointer is on axis B, where trace b (1.0) sits at the top, pixel 0.
+            Assert.AreEqual(1, doc.TraceAt(new Point(37, 0)));
         }
 
         [Test] public void TraceAt3()
         {
-            Assert.AreEqual(1, doc.TraceAt(new Point(37, 100)));
+            // Trace a (0.0) sits at the bottom, pixel 100.
+            Assert.AreEqual(0, doc.TraceAt(new Point(37, 100)));
         }
 
         [Test] public void Interpolate1()
@@ -93,8 +94,8 @@ namespace Representation
 
         [Test] public void Vertex()
         {
-            // Trace b has value 1.0 on axis B at x 37, the bottom pixel of 0..100.
-            Assert.AreEqual(new Point(37, 100), doc.Vertex(trace, 1));
+            // Trace b has value 1.0 on axis B at x 37, the top pixel of 0..100.
+            Assert.AreEqual(new Point(37, 0), doc.Vertex(trace, 1));
         }
 
         [Test] public void PointedAt()
