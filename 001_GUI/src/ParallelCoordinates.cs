@@ -71,10 +71,12 @@ namespace GUI {
         
         /// <summary>
         /// The schemes and the highlight need the new document, so they are built before fitting.
-        /// Listeners are told only once the layout is fitted.
+        /// Listeners are told only once the layout is fitted. The selection held indices into the
+        /// old document's traces, so it starts empty.
         /// </summary>
         public void SetDocument(string path) {
             doc = new Document(path);
+            selection.Clear();
             scheme = BlendColoringScheme.Simple(Color.Black, doc);
             MakeHilite();
             FitDocumentToMe();

@@ -76,8 +76,9 @@ namespace Representation
         public void FitTo(Rectangle bounds)
         {
         	gap = AxisGap(bounds);
-        	// Axes sit at the middle of each slot: with gap 25 they are at 12, 37, 62, 87.
-        	int h = gap/2;
+        	// Axes sit at the middle of each slot from bounds.Left: with Left 0 and gap 25 they are
+        	// at 12, 37, 62, 87.
+        	int h = bounds.Left + gap/2;
         	foreach (Axis a in axes)
         	{
         		a.H = h;
@@ -146,6 +147,8 @@ namespace Representation
         {
             Selection sel = new Selection();
         	int i1 = AxisAfter(rect.Left);
+        	// A rectangle right of the last axis crosses none.
+        	if (i1 < 0) return sel.Items;
         	int axisLimit = AxisBefore(rect.Right);
         	for (int ia = i1; ia <= axisLimit; ia++)
         	{

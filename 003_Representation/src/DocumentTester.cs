@@ -98,6 +98,47 @@ namespace Representation
             Assert.AreEqual(new Point(37, 0), doc.Vertex(trace, 1));
         }
 
+        [Test] public void MoveAxis()
+        {
+            doc.MoveAxis(0, -1);
+            Assert.AreEqual("BCDA", Names());
+            // The moved column takes its new slot's place: trace b's 1.0 on A is at (87, 0).
+            Assert.AreEqual(new Point(87, 0), doc.Vertex(trace, 3));
+            Assert.AreEqual(new double[] { 0.0, 1.0, 1.0 }, doc.TraceValues(3));
+            doc.MoveAxis(3, 0);
+            Assert.AreEqual("ABCD", Names());
+            doc.MoveAxis(1, 3);
+            Assert.AreEqual("ACBD", Names());
+        }
+
+        private string Names()
+        {
+            string names = "";
+            foreach (Axis a in doc.Axes)
+                names += a.Name;
+            return names;
+        }
+
+        [Test] public void TracesIn()
+        {
+            // Pixels 0 to 10 are the values 0.9 to 1 on a right-side-up axis.
+            Assert.AreEqual(new int[] { 1 }, doc.TracesIn(new Rectangle(30, 0, 15, 10)));
+            Assert.AreEqual(new int[] { 1, 2 }, doc.TracesIn(new Rectangle(0, 0, 40, 10)));
+            // Upside down, they are 0 to 0.1.
+            doc.Axes[1].Column.RightsideUp = false;
+            Assert.AreEqual(new int[] { 0, 2 }, doc.TracesIn(new Rectangle(30, 0, 15, 10)));
+            // Right of the last axis, or between two, there is none to cross.
+            Assert.AreEqual(new int[0], doc.TracesIn(new Rectangle(90, 0, 9, 100)));
+            Assert.AreEqual(new int[0], doc.TracesIn(new Rectangle(40, 0, 15, 100)));
+        }
+
+        [Test] public void FitToKeepsTheLeftEdge()
+        {
+            doc.FitTo(new Rectangle(100, 50, 100, 100));
+            Assert.AreEqual(112, doc.Axes[0].H);
+            Assert.AreEqual(new Point(137, 50), doc.Vertex(trace, 1));
+        }
+
         [Test] public void PointedAt()
         {
             Assert.AreEqual(1, doc.PointedAtAxis(new Point(38, 0)));

@@ -1,0 +1,198 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Logic;
+
+namespace GUI {
+    /// <summary>
+    /// Drives the chart as the main window does: its public commands, and the mouse through the
+    /// handlers that the window's events reach.
+    /// </summary>
+    [TestFixture]
+    public class ParallelCoordinatesTester {
+        /// <summary>
+        /// The chart's mouse and paint handlers, as the window calls them.
+        /// </summary>
+        class Chart: ParallelCoordinates {
+            public void Press(int x, int y, int clicks) {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, clicks, x, y, 0));
+            }
+            public void Release(int x, int y) {
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            }
+            public void MoveTo(int x, int y) {
+                OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0));
+            }
+            public void ClickAt(int x, int y) {
+                Press(x, y, 1);
+                Release(x, y);
+            }
+            public Bitmap Painted() {
+                Bitmap b = new Bitmap(Width, Height);
+                using(Graphics g = Graphics.FromImage(b)) {
+                    g.Clear(Color.White);
+                    OnPaint(new PaintEventArgs(g, ClientRectangle));
+                }
+                return b;
+            }
+        }
+
+        // 300 by 335: axes mpg, cyl, hp at x 50, 150, 250, from pixel 30 (high) to 330 (low).
+        // At x 75, a quarter of the way from mpg to cyl, fiat runs at y 105 and ford at 255.
+        const string data = "mpg\tcyl\thp\n" + "ford\t15\t8\t150\n" + "fiat\t31\t4\t66\n"
+            + "saab\t23\t4\t110\n" + "buick\t19\t8\t190\n" + "honda\t27\t4\t70\n";
+        string path;
+        Chart chart;
+
+        [SetUp] public void Setup() {
+            path = Path.GetTempFileName();
+            File.WriteAllText(path, data);
+            chart = new Chart();
+            chart.Size = new Size(300, 335);
+            chart.SetDocument(path);
+        }
+
+        [TearDown] public void TearDown() {
+            chart.Dispose();
+            File.Delete(path);
+        }
+
+        /// <summary>
+        /// Sets a timer that finds the next dialog of type T, once it is shown, and answers it.
+        /// </summary>
+        static void Answer<T>(Action<T> answer) where T: Form {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate {
+                foreach(Form f in Application.OpenForms) {
+                    if(f is T) {
+                        timer.Stop();
+                        answer((T)f);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        static Control Named(Form form, string name) {
+            return form.Controls.Find(name, true)[0];
+        }
+
+        static int Darkness(Bitmap b, Color color) {
+            int n = 0;
+            for(int x = 0; x < b.Width; x++)
+                for(int y = 0; y < b.Height; y++)
+                    n += color.IsEmpty ? 255 - b.GetPixel(x, y).G : (b.GetPixel(x, y).ToArgb() == color.ToArgb() ? 1 : 0);
+            return n;
+        }
+
+        [Test] public void Open() {
+            int raised = 0;
+            chart.DocumentChangedEvent += delegate { raised++; };
+            chart.SetDocument(path);
+            Assert.AreEqual(path, chart.DocumentName);
+            Assert.AreEqual(5, chart.RecordCount);
+            Assert.AreEqual(1, raised);
+        }
+
+        [Test] public void OpenAgainClearsTheSelection() {
+            chart.Find("");
+            string other = Path.GetTempFileName();
+            File.WriteAllText(other, "a\tb\none\t1\t2\ntwo\t2\t1\n");
+            chart.SetDocument(other);
+            File.Delete(other);
+            Assert.AreEqual("", chart.SelectionDescription());
+            chart.Painted();
+        }
+
+        [Test] public void ClickSelectsInEachMode() {
+            int raised = 0;
+            chart.SelectionChangedEvent += delegate { raised++; };
+            chart.MoveTo(50, 200);
+            chart.ClickAt(75, 105);
+            Assert.AreEqual("fiat (31)", chart.SelectionDescription());
+            chart.Select(0, Selection.Mode.Extend);
+            Assert.AreEqual("2 (40%) selected (15 : 31)", chart.SelectionDescription());
+            chart.Select(0, Selection.Mode.Refine);
+            Assert.AreEqual("ford (15)", chart.SelectionDescription());
+            chart.Select(4, Selection.Mode.Toggle);
+            Assert.AreEqual("2 (40%) selected (15 : 27)", chart.SelectionDescription());
+            chart.ClickAt(75, 300);
+            Assert.AreEqual("", chart.SelectionDescription());
+            Assert.AreEqual(5, raised);
+        }
+
+        [Test] public void DragSelectsAcrossAnAxis() {
+            // On mpg, pixels 90 to 190 hold the values 22.5 to 27.8: saab and honda.
+            chart.Press(40, 90, 1);
+            chart.Release(60, 190);
+            Assert.AreEqual("2 (40%) selected ", chart.SelectionDescription());
+        }
+
+        [Test] public void DragTitleMovesAxis() {
+            int raised = 0;
+            chart.AxisChangedEvent += delegate { raised++; };
+            chart.Press(50, 10, 1);
+            chart.Release(290, 10);
+            chart.MoveTo(250, 200);
+            Assert.AreEqual("mpg (15 : 31)", chart.PointedAtAxis());
+            chart.MoveTo(50, 200);
+            Assert.AreEqual("cyl (4 : 8)", chart.PointedAtAxis());
+            Assert.AreEqual(2, raised);
+        }
+
+        [Test] public void DoubleClickTitleEditsAxis() {
+            Answer<AskAxis>(delegate(AskAxis form) {
+                Named(form, "tbMaximum").Text = "99";
+                ((Button)form.CancelButton).PerformClick();
+            });
+            chart.Press(150, 10, 2);
+            chart.MoveTo(150, 200);
+            Assert.AreEqual("cyl (4 : 8)", chart.PointedAtAxis());
+            Answer<AskAxis>(delegate(AskAxis form) {
+                Named(form, "tbMaximum").Text = "10";
+                ((Button)form.AcceptButton).PerformClick();
+            });
+            chart.Press(150, 10, 2);
+            Assert.AreEqual("cyl (4 : 10)", chart.PointedAtAxis());
+        }
+
+        [Test] public void Find() {
+            chart.Find("");
+            Assert.AreEqual("5 (100%) selected ", chart.SelectionDescription());
+            chart.Find("AA");
+            Assert.AreEqual("saab ", chart.SelectionDescription());
+        }
+
+        [Test] public void DarkenAndLighten() {
+            int start = Darkness(chart.Painted(), Color.Empty);
+            chart.Darken();
+            Assert.Greater(Darkness(chart.Painted(), Color.Empty), start);
+            chart.Lighten();
+            chart.Lighten();
+            Assert.Less(Darkness(chart.Painted(), Color.Empty), start);
+        }
+
+        [Test] public void PrintLeavesOutTheHighlight() {
+            chart.ClickAt(75, 105);
+            Bitmap page = new Bitmap(700, 700);
+            using(Graphics g = Graphics.FromImage(page)) {
+                g.Clear(Color.White);
+                chart.Print(new PrintPageEventArgs(g, new Rectangle(50, 50, 600, 600), new Rectangle(0, 0, 700, 700), null));
+            }
+            // Scaled to 537 by 600 at the margin's left, 50: the first axis stands at 50 + 89.
+            Assert.Greater(Darkness(page, Color.Empty), 0);
+            Assert.AreEqual(0, Darkness(page.Clone(new Rectangle(0, 0, 100, 700), page.PixelFormat), Color.Empty));
+            Assert.AreEqual(0, Darkness(page.Clone(new Rectangle(590, 0, 110, 700), page.PixelFormat), Color.Empty));
+            Assert.AreEqual(0, Darkness(page, Color.Red));
+            // The screen layout is back: the highlight is drawn where fiat is.
+            Assert.Greater(Darkness(chart.Painted(), Color.Red), 0);
+            chart.ClickAt(75, 105);
+            Assert.AreEqual("fiat ", chart.SelectionDescription());
+        }
+    }
+}
