@@ -236,7 +236,7 @@ namespace GUI
 		{
 			int index = document_.Axes[cbColumns.SelectedIndex].Index;
 			scheme_.Axis = index;
-			this.histogram1.Values = document_.TraceValues(index);
+			this.histogram1.Values = document_.TraceValues(cbColumns.SelectedIndex);
 			// The Values setter rebuilds the bins with the current count, which starts at 0.
 			// Setting 10 afterwards rebuilds them again.
 			this.histogram1.BinCount = 10;

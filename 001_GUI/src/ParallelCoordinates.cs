@@ -452,14 +452,15 @@ namespace GUI {
         }
         
         /// <summary>
-        /// 0 when no document is loaded.
+        /// 0 when no document is loaded. The argument is a column's Index, wherever its axis now
+        /// stands.
         /// </summary>
         private double Min(int axis) {
-            return doc == null ? 0 : doc.Axes[axis].Low;
+            return doc == null ? 0 : Array.Find(doc.Axes, a => a.Index == axis).Low;
         }
 
         private double Max(int axis) {
-            return doc == null ? 0 : doc.Axes[axis].High;
+            return doc == null ? 0 : Array.Find(doc.Axes, a => a.Index == axis).High;
         }
         
         #region Events

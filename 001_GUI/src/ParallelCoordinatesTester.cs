@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
 using Logic;
@@ -193,6 +194,24 @@ namespace GUI {
             Assert.Greater(Darkness(chart.Painted(), Color.Red), 0);
             chart.ClickAt(75, 105);
             Assert.AreEqual("fiat ", chart.SelectionDescription());
+        }
+
+        [Test] public void ColorsFollowTheColumnAfterAMove() {
+            chart.Press(50, 10, 1);
+            chart.Release(290, 10);
+            double[] shown = null;
+            Answer<AskColoringScheme>(delegate(AskColoringScheme form) {
+                foreach(Control c in form.Controls)
+                    if(c is Histogram)
+                        shown = ((Histogram)c).Values;
+                ((Button)form.AcceptButton).PerformClick();
+            });
+            chart.EditColoringScheme();
+            Assert.AreEqual(new double[] { 15, 31, 23, 19, 27 }, shown);
+            BlendColoringScheme scheme = (BlendColoringScheme)typeof(ParallelCoordinates)
+                .GetField("scheme", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart);
+            Assert.AreEqual(15, scheme.Min);
+            Assert.AreEqual(31, scheme.Max);
         }
     }
 }
