@@ -83,11 +83,23 @@ namespace GUI {
             return form.Controls.Find(name, true)[0];
         }
 
-        static int Darkness(Bitmap b, Color color) {
+        /// <summary>
+        /// How far the pixels fall short of white in green, which black, grey and red all lack.
+        /// </summary>
+        static int Darkness(Bitmap b) {
             int n = 0;
             for(int x = 0; x < b.Width; x++)
                 for(int y = 0; y < b.Height; y++)
-                    n += color.IsEmpty ? 255 - b.GetPixel(x, y).G : (b.GetPixel(x, y).ToArgb() == color.ToArgb() ? 1 : 0);
+                    n += 255 - b.GetPixel(x, y).G;
+            return n;
+        }
+
+        static int Pixels(Bitmap b, Color color) {
+            int n = 0;
+            for(int x = 0; x < b.Width; x++)
+                for(int y = 0; y < b.Height; y++)
+                    if(b.GetPixel(x, y).ToArgb() == color.ToArgb())
+                        n++;
             return n;
         }
 
@@ -170,12 +182,12 @@ namespace GUI {
         }
 
         [Test] public void DarkenAndLighten() {
-            int start = Darkness(chart.Painted(), Color.Empty);
+            int start = Darkness(chart.Painted());
             chart.Darken();
-            Assert.Greater(Darkness(chart.Painted(), Color.Empty), start);
+            Assert.Greater(Darkness(chart.Painted()), start);
             chart.Lighten();
             chart.Lighten();
-            Assert.Less(Darkness(chart.Painted(), Color.Empty), start);
+            Assert.Less(Darkness(chart.Painted()), start);
         }
 
         [Test] public void PrintLeavesOutTheHighlight() {
@@ -186,12 +198,12 @@ namespace GUI {
                 chart.Print(new PrintPageEventArgs(g, new Rectangle(50, 50, 600, 600), new Rectangle(0, 0, 700, 700), null));
             }
             // Scaled to 537 by 600 at the margin's left, 50: the first axis stands at 50 + 89.
-            Assert.Greater(Darkness(page, Color.Empty), 0);
-            Assert.AreEqual(0, Darkness(page.Clone(new Rectangle(0, 0, 100, 700), page.PixelFormat), Color.Empty));
-            Assert.AreEqual(0, Darkness(page.Clone(new Rectangle(590, 0, 110, 700), page.PixelFormat), Color.Empty));
-            Assert.AreEqual(0, Darkness(page, Color.Red));
+            Assert.Greater(Darkness(page), 0);
+            Assert.AreEqual(0, Darkness(page.Clone(new Rectangle(0, 0, 100, 700), page.PixelFormat)));
+            Assert.AreEqual(0, Darkness(page.Clone(new Rectangle(590, 0, 110, 700), page.PixelFormat)));
+            Assert.AreEqual(0, Pixels(page, Color.Red));
             // The screen layout is back: the highlight is drawn where fiat is.
-            Assert.Greater(Darkness(chart.Painted(), Color.Red), 0);
+            Assert.Greater(Pixels(chart.Painted(), Color.Red), 0);
             chart.ClickAt(75, 105);
             Assert.AreEqual("fiat ", chart.SelectionDescription());
         }
