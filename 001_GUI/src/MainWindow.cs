@@ -7,7 +7,8 @@ namespace GUI
 {
 	/// <summary>
 	/// The program's window: one chart that fills it, a menu of the chart's commands and a status
-	/// bar. Print, Find and Colors read the document unchecked, so they wait for one to be loaded.
+	/// bar. Print, Find and Colors read the document unchecked, and so do the chart's drags and
+	/// double clicks, so they all wait for one to be loaded.
 	/// </summary>
 	public class MainWindow : System.Windows.Forms.Form
 	{
@@ -79,6 +80,7 @@ namespace GUI
 			// 
 			this.chart.BackColor = System.Drawing.Color.White;
 			this.chart.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.chart.Enabled = false;
 			this.chart.Name = "chart";
 			this.chart.TabIndex = 0;
 			this.chart.DocumentChangedEvent += new System.EventHandler(this.chart_DocumentChanged);
@@ -220,6 +222,7 @@ namespace GUI
 		{
 			this.Text = chart.DocumentName + " (" + chart.RecordCount + " records)";
 			statusBar.Text = "";
+			chart.Enabled = true;
 			miPrint.Enabled = true;
 			miFind.Enabled = true;
 			miColors.Enabled = true;
