@@ -48,10 +48,12 @@ namespace Logic {
 		// Arguments are ordered, so (1, 0) becomes 0:1 rather than an empty range.
 		low = Math.Min ( lo, hi );
 		high = Math.Max ( lo, hi );
+		Reset ();
 	}
 	public LinearIntegerRange ( LinearIntegerRange that ) {
 		low = that.low;
 		high = that.high;
+		Reset ();
 	}
 
 	/// Equality
@@ -162,8 +164,7 @@ namespace Logic {
 	/// Enumeration
 
 	public void Reset () {
-		// Starts one below low so the first MoveNext lands on low; Reset must be called before
-		// enumerating.
+		// Starts one below low so the first MoveNext lands on low; a new range starts there too.
 		current = low -1;
 	}
 	public object Current {

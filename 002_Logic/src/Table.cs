@@ -51,8 +51,9 @@ namespace Logic {
 	}
 	void Read ( string path ) {
 	    // The file is read twice, once to count lines; the minus one drops the header.
-	    int count = CountLines ( new StreamReader ( path ) ) - 1;
-	    Read ( new StreamReader ( path ), count );
+	    int count;
+	    using ( StreamReader reader = new StreamReader ( path ) ) count = CountLines ( reader ) - 1;
+	    using ( StreamReader reader = new StreamReader ( path ) ) Read ( reader, count );
 	}
 	void MakeColumns ( string line ) {
 	    string [] names = line.Trim ().Split ( new char[1]{ '\t' } );

@@ -19,6 +19,9 @@ namespace Logic {
 	    Assert.AreEqual ( -2.0, y.Low );
 	    Assert.AreEqual ( 5.0, y.High );
 	    Assert.IsTrue ( y.RightsideUp );
+	    // Both readers are closed: nothing else holds the file.
+	    File.Open ( path, FileMode.Open, FileAccess.ReadWrite, FileShare.None ).Close ();
+	    File.Delete ( path );
     }
 }
 }
