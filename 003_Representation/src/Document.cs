@@ -225,8 +225,9 @@ namespace Representation
 
 		public int AxisAt(int h)
 		{
-			// Integer slot index from the gap set in FitTo; gap is zero until then.
-			return h / gap;
+			// Integer slot index from the gap set in FitTo; gap is zero until then. The few pixels
+			// past the last whole slot belong to the last axis.
+			return Math.Min(h / gap, axes.Length - 1);
 		}
 
         public double[] TraceValues(int axis)

@@ -139,6 +139,13 @@ namespace Representation
             Assert.AreEqual(new Point(137, 50), doc.Vertex(trace, 1));
         }
 
+        [Test] public void AxisAtTheRightEdge()
+        {
+            // Width 103 over four axes leaves pixels 100 to 102 past the last whole slot.
+            doc.FitTo(new Rectangle(0, 0, 103, 100));
+            Assert.AreEqual(3, doc.AxisAt(102));
+        }
+
         [Test] public void PointedAt()
         {
             Assert.AreEqual(1, doc.PointedAtAxis(new Point(38, 0)));
