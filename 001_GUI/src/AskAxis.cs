@@ -27,11 +27,13 @@ namespace GUI {
         /// pressed.
         /// </summary>
         public static bool Ask(ref Logic.Column column, double automaticLow, double automaticHigh) {
+            OK = false;
             column_ = new Logic.Column(column);
             automaticLow_ = automaticLow;
             automaticHigh_ = automaticHigh;
             AskAxis dlg = new AskAxis();
             dlg.ShowDialog();
+            dlg.Dispose();
             if(OK)
                 column = column_;
             return OK;
@@ -188,11 +190,11 @@ namespace GUI {
         }
 
         /// <summary>
-        /// Only digits, '.' and '-' get through. Text such as "1-." can still result, so the
-        /// TextChanged handlers parse it.
+        /// Only digits, '.', '-' and Backspace get through. Text such as "1-." can still result, so
+        /// the TextChanged handlers parse it.
         /// </summary>
         private void NumberFilter(object sender, System.Windows.Forms.KeyPressEventArgs e) {
-            if("0123456789.-".IndexOf(e.KeyChar) < 0)
+            if("0123456789.-\b".IndexOf(e.KeyChar) < 0)
                 e.Handled = true;
         }
 

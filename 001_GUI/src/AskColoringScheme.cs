@@ -33,12 +33,14 @@ namespace GUI
 		/// </summary>
 		public static bool Ask(ref BlendColoringScheme scheme, ref Color hiliteColor, Document document)
 		{
+			OK = false;
 			scheme_ = scheme;
 			document_ = document;
 			blend_ = scheme_.Blend;
 			hiliteColor_ = hiliteColor;
 			AskColoringScheme form = new AskColoringScheme();
 			form.ShowDialog();
+			form.Dispose();
 			if (OK) 
 			{
 				scheme = scheme_;

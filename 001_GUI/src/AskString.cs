@@ -22,9 +22,11 @@ namespace GUI
 		/// </summary>
 		public static bool Ask(ref string s)
 		{
+			OK = false;
 			s_ = s;
 			AskString form = new AskString();
 			form.ShowDialog();
+			form.Dispose();
 			if (OK) 
 			{
 				s = s_;

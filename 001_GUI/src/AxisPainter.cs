@@ -32,6 +32,8 @@ namespace GUI
 			StringFormat sf = new StringFormat();
 			sf.Alignment = StringAlignment.Center;
 			g.DrawString(axis.Name, font, Brushes.SteelBlue, r, sf);
+			font.Dispose();
+			sf.Dispose();
 		}
 
 		private void PaintOrientationIndicator(Axis axis, Graphics g)

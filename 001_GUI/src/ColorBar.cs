@@ -180,7 +180,8 @@ namespace GUI
 
 		private void PaintTriangle(Graphics g, int i)
 		{
-			g.FillPolygon(NthBrush(i), Triangle(i));
+			using (Brush brush = NthBrush(i))
+				g.FillPolygon(brush, Triangle(i));
 		}
 
 		private void PaintDiscrete(Graphics g)
@@ -199,7 +200,8 @@ namespace GUI
 			// DiscreteColorOf uses. The extra pixel closes rounding gaps. Bands fill the top half,
 			// and the triangles use the bottom half.
 			Rectangle r = new Rectangle(h1, 0, h2 - h1 + 1, Height/2);
-			g.FillRectangle(NthBrush(i + 1), r);
+			using (Brush brush = NthBrush(i + 1))
+				g.FillRectangle(brush, r);
 		}
 
 		private void PaintContinuous(Graphics g)
@@ -212,6 +214,7 @@ namespace GUI
 			Rectangle r = DisplayRectangle;
 			r.Height = Height/2;
 			g.FillRectangle(lgb, r);
+			lgb.Dispose();
 		}
 
 		private void PaintTriangles(Graphics g)

@@ -71,12 +71,13 @@ namespace GUI {
         
         /// <summary>
         /// The schemes and the highlight need the new document, so they are built before fitting.
-        /// Listeners are told only once the layout is fitted. The selection held indices into the
-        /// old document's traces, so it starts empty.
+        /// Listeners are told only once the layout is fitted. The selection and the pointed-at axis
+        /// held indices into the old document, so they start empty.
         /// </summary>
         public void SetDocument(string path) {
             doc = new Document(path);
             selection.Clear();
+            pointedAtAxis = -1;
             scheme = BlendColoringScheme.Simple(Color.Black, doc);
             MakeHilite();
             FitDocumentToMe();
@@ -204,6 +205,7 @@ namespace GUI {
         }
         
         protected override void OnSizeChanged(EventArgs e) {
+            base.OnSizeChanged(e);
             if(doc == null)
                 return;
             FitDocumentToMe();

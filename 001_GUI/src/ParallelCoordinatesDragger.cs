@@ -43,12 +43,12 @@ namespace GUI {
         }
         
         /// <summary>
-        /// The final drawing at an unmoved tip removes the last Drag's feedback before the action
-        /// runs.
+        /// The final drawing at the last tip removes the last Drag's feedback, then the action runs
+        /// at the release point.
         /// </summary>
         protected override void Release(MouseEventArgs e) {
-            lastTip = Tip(e);
             ShowFeedback();
+            lastTip = Tip(e);
             Finish();
         }
     }

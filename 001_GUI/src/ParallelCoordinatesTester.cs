@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -38,6 +39,23 @@ namespace GUI {
                     OnPaint(new PaintEventArgs(g, ClientRectangle));
                 }
                 return b;
+            }
+        }
+
+        /// <summary>
+        /// A drag whose feedback is the list of tips it was drawn at.
+        /// </summary>
+        class Feedback: ParallelCoordinatesDragger {
+            public List<Point> shown = new List<Point>();
+            public Point finished;
+            public Feedback(ParallelCoordinates chart, int x, int y)
+                : base(chart, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)) {
+            }
+            protected override void ShowFeedback() {
+                shown.Add(lastTip);
+            }
+            protected override void Finish() {
+                finished = lastTip;
             }
         }
 
@@ -114,12 +132,17 @@ namespace GUI {
 
         [Test] public void OpenAgainClearsTheSelection() {
             chart.Find("");
+            chart.MoveTo(250, 200);
             string other = Path.GetTempFileName();
             File.WriteAllText(other, "a\tb\none\t1\t2\ntwo\t2\t1\n");
             chart.SetDocument(other);
             File.Delete(other);
             Assert.AreEqual("", chart.SelectionDescription());
             chart.Painted();
+            // The new document has no third axis to point at.
+            Assert.AreEqual("", chart.PointedAtAxis());
+            chart.Find("");
+            Assert.AreEqual("2 (100%) selected ", chart.SelectionDescription());
         }
 
         [Test] public void ClickSelectsInEachMode() {
@@ -146,6 +169,16 @@ namespace GUI {
             Assert.AreEqual("2 (40%) selected ", chart.SelectionDescription());
         }
 
+        [Test] public void DragFeedbackIsErasedWhereItWasDrawn() {
+            Feedback drag = new Feedback(chart, 40, 90);
+            chart.MoveTo(50, 150);
+            chart.Release(60, 190);
+            // Each tip is drawn twice: once to show the feedback, once to erase it.
+            Assert.AreEqual(new Point[] { new Point(40, 90), new Point(40, 90), new Point(50, 150),
+                new Point(50, 150) }, drag.shown);
+            Assert.AreEqual(new Point(60, 190), drag.finished);
+        }
+
         [Test] public void DragTitleMovesAxis() {
             int raised = 0;
             chart.AxisChangedEvent += delegate { raised++; };
@@ -159,16 +192,27 @@ namespace GUI {
         }
 
         [Test] public void DoubleClickTitleEditsAxis() {
+            KeyPressEventArgs backspace = new KeyPressEventArgs('\b');
             Answer<AskAxis>(delegate(AskAxis form) {
+                typeof(AskAxis).GetMethod("NumberFilter", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { Named(form, "tbMaximum"), backspace });
                 Named(form, "tbMaximum").Text = "99";
                 ((Button)form.CancelButton).PerformClick();
             });
             chart.Press(150, 10, 2);
+            Assert.IsFalse(backspace.Handled);
             chart.MoveTo(150, 200);
             Assert.AreEqual("cyl (4 : 8)", chart.PointedAtAxis());
             Answer<AskAxis>(delegate(AskAxis form) {
                 Named(form, "tbMaximum").Text = "10";
                 ((Button)form.AcceptButton).PerformClick();
+            });
+            chart.Press(150, 10, 2);
+            Assert.AreEqual("cyl (4 : 10)", chart.PointedAtAxis());
+            // Closed from its title bar after an OK, it changes nothing.
+            Answer<AskAxis>(delegate(AskAxis form) {
+                Named(form, "tbMaximum").Text = "99";
+                form.Close();
             });
             chart.Press(150, 10, 2);
             Assert.AreEqual("cyl (4 : 10)", chart.PointedAtAxis());
@@ -179,6 +223,16 @@ namespace GUI {
             Assert.AreEqual("5 (100%) selected ", chart.SelectionDescription());
             chart.Find("AA");
             Assert.AreEqual("saab ", chart.SelectionDescription());
+            // Find... as the window asks for the text: found once, then closed from its title bar.
+            string s = "";
+            Answer<AskString>(delegate(AskString form) {
+                Named(form, "tb").Text = "ord";
+                ((Button)form.AcceptButton).PerformClick();
+            });
+            Assert.IsTrue(AskString.Ask(ref s));
+            Assert.AreEqual("ord", s);
+            Answer<AskString>(delegate(AskString form) { form.Close(); });
+            Assert.IsFalse(AskString.Ask(ref s));
         }
 
         [Test] public void DarkenAndLighten() {
@@ -224,6 +278,14 @@ namespace GUI {
                 .GetField("scheme", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart);
             Assert.AreEqual(15, scheme.Min);
             Assert.AreEqual(31, scheme.Max);
+            // Closed from its title bar after a change, the dialog leaves the scheme as it was.
+            Answer<AskColoringScheme>(delegate(AskColoringScheme form) {
+                ((CheckBox)Named(form, "ckDiscrete")).Checked = true;
+                form.Close();
+            });
+            chart.EditColoringScheme();
+            Assert.AreSame(scheme, typeof(ParallelCoordinates)
+                .GetField("scheme", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart));
         }
     }
 }
