@@ -274,8 +274,9 @@ namespace GUI {
             });
             chart.EditColoringScheme();
             Assert.AreEqual(new double[] { 15, 31, 23, 19, 27 }, shown);
-            BlendColoringScheme scheme = (BlendColoringScheme)typeof(ParallelCoordinates)
-                .GetField("scheme", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart);
+            FieldInfo schemeField = typeof(ParallelCoordinates)
+                .GetField("scheme", BindingFlags.NonPublic | BindingFlags.Instance);
+            BlendColoringScheme scheme = (BlendColoringScheme)schemeField.GetValue(chart);
             Assert.AreEqual(15, scheme.Min);
             Assert.AreEqual(31, scheme.Max);
             // Closed from its title bar after a change, the dialog leaves the scheme as it was.
@@ -284,8 +285,7 @@ namespace GUI {
                 form.Close();
             });
             chart.EditColoringScheme();
-            Assert.AreSame(scheme, typeof(ParallelCoordinates)
-                .GetField("scheme", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chart));
+            Assert.AreSame(scheme, schemeField.GetValue(chart));
         }
     }
 }
