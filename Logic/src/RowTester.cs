@@ -50,8 +50,8 @@ namespace Logic {
 	[Test]
 	public void Item () {
 	    Row row = new Row ( fred );
-	    // Boxed to object so the doubles are compared exactly, without a tolerance.
-	    Assert.AreEqual ( (object) 1.0, (object) row.Value ( 0 ) );
+	    // With no tolerance given, the doubles are compared exactly.
+	    Assert.AreEqual ( 1.0, row.Value ( 0 ) );
     }
 
 }

@@ -38,7 +38,7 @@ namespace Representation
 			this.horizontalPosition = horizontalPosition;
 		}
 
-		public string Name { get { return ((Named)(this.column)).Name; } }
+		public string Name { get { return column.Name; } }
 
 		// Distance of val from the low-pixel end of axis
 		private double Portion(double val)

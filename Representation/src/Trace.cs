@@ -7,7 +7,7 @@ namespace Representation
 	{
 		private Row row;
 		
-		public String Name { get { return ((Named)row).Name; } }
+		public String Name { get { return row.Name; } }
 		
 		public Trace(Row row)
 		{
