@@ -236,8 +236,7 @@ namespace GUI
 
 		private void cbColumns_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			int index = document_.Axes[cbColumns.SelectedIndex].Index;
-			scheme_.Axis = index;
+			scheme_.Axis = document_.Axes[cbColumns.SelectedIndex].Index;
 			this.histogram1.Values = document_.TraceValues(cbColumns.SelectedIndex);
 			// The Values setter rebuilds the bins with the current count, which starts at 0.
 			// Setting 10 afterwards rebuilds them again.

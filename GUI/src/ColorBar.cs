@@ -223,9 +223,8 @@ namespace GUI
 				PaintTriangle(g, i);
 		}
 
-		private void ChangeTriangleColor(int index_)
+		private void ChangeTriangleColor(int index)
 		{
-			int index = index_;
 			if (index == -2) 
 			{
 				index = LastPosition;

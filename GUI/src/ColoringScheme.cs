@@ -132,7 +132,7 @@ namespace GUI
 			blend.Colors[0] = color;
 			blend.Positions[1] = 1;	
 			blend.Colors[1] = color;
-			return new BlendColoringScheme(blend, 0, 0, 1, false, doc); ;
+			return new BlendColoringScheme(blend, 0, 0, 1, false, doc);
 		}
 
 		private float[] Positions

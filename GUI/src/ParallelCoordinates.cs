@@ -191,10 +191,8 @@ namespace GUI {
         /// </summary>
         public void ShowDragAxis(int h) {
             LinearIntegerRange range = doc.Axes[0].Range;
-            Point p1 = new Point(h, range.Low);
-            p1 = PointToScreen(p1);
-            Point p2 = new Point(h, range.High);
-            p2 = PointToScreen(p2);
+            Point p1 = PointToScreen(new Point(h, range.Low));
+            Point p2 = PointToScreen(new Point(h, range.High));
             ControlPaint.DrawReversibleLine(p1, p2, Color.SteelBlue);
         }
     
@@ -419,8 +417,7 @@ namespace GUI {
             // Seeded from the first selected trace, so the selection must not be empty.
             double smallest = TraceValue(FirstTrace(), pointedAtAxis);
             double largest = TraceValue(FirstTrace(), pointedAtAxis);
-            int[] selected = selection.Items;
-            foreach(int i in selected) {
+            foreach(int i in selection.Items) {
                 Trace trace = doc.Traces[i];                
                 double value = TraceValue(trace, pointedAtAxis);
                 if(value < smallest)
@@ -438,8 +435,7 @@ namespace GUI {
         /// Callers must first make sure the selection has at least one item.
         /// </summary>
         private Trace FirstTrace() {
-            int[] selected = selection.Items;
-            return doc.Traces[selected[0]];
+            return doc.Traces[selection.Items[0]];
         }
         
         /// <summary>
