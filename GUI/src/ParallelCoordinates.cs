@@ -360,15 +360,14 @@ namespace GUI {
 
         private void PaintAxes(Graphics g) {
             AxisPainter axisPainter = new AxisPainter();
-            foreach(Axis i in doc.Axes)
-                axisPainter.Paint(i, g, doc.AxisGap(DocumentRect));
+            foreach(Axis axis in doc.Axes)
+                axisPainter.Paint(axis, g, doc.AxisGap(DocumentRect));
         }
         
         private void PaintTraces(Graphics g) {
             TracePainter tracePainter = new TracePainter(doc, scheme);
-            Trace[] traces = doc.Traces;
-            foreach(Trace i in traces)
-                tracePainter.Paint(i, opacity, g);
+            foreach(Trace trace in doc.Traces)
+                tracePainter.Paint(trace, opacity, g);
         }
         
         /// <summary>

@@ -13,8 +13,8 @@ namespace Logic {
     }
 
 	void Name ( string line, string name ) {
-		Row ja = new Row ( line );
-		Assert.AreEqual ( name, ja.Name );
+		Row row = new Row ( line );
+		Assert.AreEqual ( name, row.Name );
 	}
 
 	[Test]

@@ -13,14 +13,14 @@ namespace Representation
             Assert.AreEqual(0, 0);
         }
 
-        [Test] public void t1()
+        [Test] public void Count()
         {
         	Trace t = new Trace(row);
         	// The leading name field is not counted; three numeric values remain.
         	Assert.AreEqual(3, t.Count);
         }
         
-		[Test] public void t2()
+		[Test] public void ValueAtIndex()
 		{
 			Trace t = new Trace(row);
 			// Index 1 is the second value after the name, not the name itself.
