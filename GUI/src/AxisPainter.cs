@@ -24,9 +24,9 @@ namespace GUI
 
 		private void PaintTitle(Axis axis, Graphics g, int width)
 		{
-			// The title box is width pixels wide, centred on the axis and 30 pixels above its top.
-			// The white fill covers whatever was drawn there before.
-			Rectangle r = Rectangle.FromLTRB(axis.H - width / 2, Top(axis).Y - 30, axis.H + width / 2, Top(axis).Y);
+			// The title box is width pixels wide, centred on the axis, and fills the chart's title
+			// strip above its top. The white fill covers whatever was drawn there before.
+			Rectangle r = Rectangle.FromLTRB(axis.H - width / 2, Top(axis).Y - ParallelCoordinates.titleHeight, axis.H + width / 2, Top(axis).Y);
 			g.FillRectangle(Brushes.White, r);
 			Font font = new Font("Courier New", 8);
 			StringFormat sf = new StringFormat();

@@ -27,7 +27,7 @@ namespace GUI {
         /// Height in pixels of the strip above the plot. Mouse presses here act on axes instead of
         /// traces.
         /// </summary>
-        private const int titleHeight = 30;
+        internal const int titleHeight = 30;
         private Container components = null;
         
         public ParallelCoordinates() {
