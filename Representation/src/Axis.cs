@@ -60,7 +60,7 @@ namespace Representation
 		{
 		    // Mirrors Portion(double): rightsideUp measures from range.High so Value(Pixel(v))
 		    // returns v up to rounding.
-		    return Convert.ToDouble(rightsideUp ? range.High - pixel : pixel - range.Low);
+		    return rightsideUp ? range.High - pixel : pixel - range.Low;
 		}
 
 		public double Value(int pixel)
